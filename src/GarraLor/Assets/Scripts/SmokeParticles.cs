@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SmokeParticles : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+		
+		Destroy(this.gameObject,3);
+
+	}
+}
