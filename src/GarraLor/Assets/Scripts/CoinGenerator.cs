@@ -32,7 +32,7 @@ public class CoinGenerator : MonoBehaviour {
 		private void generatecoins () {
 		
 		chance = Random.Range(0,5);
-		countRandom = Random.Range(5,20);
+		if(!coinActive) countRandom = Random.Range(5,20);
 		if(coinMesh.Length != 0){
 			whatcoins = Random.Range(0, coinMesh.Length);
 		}
