@@ -9,7 +9,7 @@ using System.Reflection;
 namespace UnityEngine;
 
 public static class Engine {
-	public const float frameTime = 0.02f;
+	const float frameTime = 0.02f;
 	public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 	internal static List<GameObject> objects = new List<GameObject>();
 	internal static Dictionary<GameObject, float> destroys = new Dictionary<GameObject, float>();
