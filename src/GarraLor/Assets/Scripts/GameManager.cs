@@ -58,7 +58,7 @@ public class GameManager : MonoBehaviour {
 			sHour = hour.ToString();
 		}
 		
-		GUI.Label(new Rect(Screen.width - 200,10,200,50),sHour.ToString()+":"+sMin.ToString()+":"+sSec.ToString());
+		GUI.Label(new Rect(Screen.width - 200,10,200,50),sHour+":"+sMin+":"+sSec);
 	}
 
 	void OnGUI(){
