@@ -32,12 +32,10 @@ public class RoadGenerator : MonoBehaviour {
 	
 	private void playerDistanceCheck() {
 		GameObject lastRoad = GameObject.Find("RoadPlatform_" + (counter - 1).ToString());
-					GameObject tempRoad = null;
 					if(player.transform.position.z > (lastRoad.transform.position.z - distanceToGenNext) ){
 						RoadUpdate(generateCount);
 						for(int i = 0; i < counter - generateCount - 5; i += 1) {
-							tempRoad = GameObject.Find("RoadPlatform_" + i.ToString());
-							Destroy(tempRoad);
+							Destroy(GameObject.Find("RoadPlatform_" + i.ToString()));
 						}
 					}
 	}
