@@ -83,8 +83,6 @@ public class Component : Object {
 
 	public Transform transform { get { return gameObject.transform; } }
 
-	public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-
 	public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 	public T GetComponent<T>() where T : Component {

@@ -37,7 +37,7 @@ public class Types : MonoBehaviour {
 				if(player.GetComponent<AudioSource>() == null) {
 					player.gameObject.AddComponent<AudioSource>();
 				}
-				player.GetComponent<AudioSource>().audio.PlayOneShot(sound);
+				player.GetComponent<AudioSource>().PlayOneShot(sound);
 			}
 			player.isAlive = false;
 		}
@@ -47,7 +47,7 @@ public class Types : MonoBehaviour {
 				if(player.GetComponent<AudioSource>() == null) {
 					player.gameObject.AddComponent<AudioSource>();
 				}
-				player.GetComponent<AudioSource>().audio.PlayOneShot(sound);
+				player.GetComponent<AudioSource>().PlayOneShot(sound);
 			}
 			Destroy(this.gameObject);
 		}
