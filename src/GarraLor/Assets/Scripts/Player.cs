@@ -25,7 +25,7 @@ public class Player : MonoBehaviour
 	private float increaseSpeedRatio = 0.1f;
 	private float maxSpeed = 18.0f;
 	public bool isAlive = true;
-	private float SpeedMouse = 2.0f;
+	private float SteerSpeed = 2.0f;
 	public Vector3 cameraOffset = new Vector3(0.0f, -2.8f, 1.2f);
 
 	void Start ()
@@ -95,7 +95,7 @@ public class Player : MonoBehaviour
             FrontWheel.transform.localRotation = Quaternion.Euler(new Vector3(rotateWheel, 0.0f, FrontWheel.transform.localRotation.z));
 		
 		transform.Translate(Vector3.forward*PlayerSpeed*Time.deltaTime);
-		transform.Translate(Vector3.right * horizontal * SpeedMouse * Time.deltaTime);
+		transform.Translate(Vector3.right * horizontal * SteerSpeed * Time.deltaTime);
 		
 		if(transform.position.x < roadLeft.position.x){
 		transform.position = new Vector3(roadLeft.position.x,transform.position.y,transform.position.z);
